@@ -1,0 +1,233 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows a fixed two-speaker dialogue one line at a time; Space or left click advances it, and P
+/// toggles the pause menu.
+/// </summary>
+public class CutScene1 : MonoBehaviour {
+	
+	GameObject bubbleM;
+	GameObject bubbleB;
+	/// <summary>
+	/// Array0 is the speaker for each bubble, Array1 the text of each line; a speaker change moves
+	/// to the next Array0 entry.
+	/// </summary>
+	private System.Collections.Generic.List<string> Array0 = new System.Collections.Generic.List<string>();
+	private System.Collections.Generic.List<string> Array1 = new System.Collections.Generic.List<string>();
+	int lafCounter;
+	int bubbleCounter;
+	
+	float Lx;
+	float Ly;
+	
+	/// <summary>
+	/// Screen sizes are ints, so each division truncates before the float is stored: at 1100 wide,
+	/// Bx = 550 + 100 = 650.
+	/// </summary>
+	float Bx = Screen.width / 2 + Screen.width / 11;
+	float By = Screen.height / 17;
+	
+	float Mx = Screen.width / 4 - Screen.height/ 11;
+	float My = (Screen.height / 2) + Screen.height / 4;
+	
+	float bubbleWidth = 100;
+	float bubbleHeight = 20;
+	
+	public GUIStyle style;
+	
+	bool lafGoster;
+	bool babyKonusuyor = true;
+	
+	public GameObject tempObject;
+	
+	void Start(){
+		
+		tempObject = GameObject.Find("MuteController");
+		// The mute setting is copied once at start; when muted, pausing never touches
+		// AudioListener.pause.
+		if (tempObject.GetComponent<MuteController>().muted == true){
+			muted = true;
+		}else{
+			muted = false;
+		}
+		
+		
+		bubbleM = GameObject.Find("bubble_Mike");
+		bubbleB = GameObject.Find("bubble_Baby");
+		BalonlariKapat();
+		lafCounter = 0;
+		bubbleCounter = 0;
+		
+		
+		Array0.Add("Baby");
+		Array0.Add("Mike");
+		Array0.Add("Baby");
+		Array0.Add("Mike");
+
+		Array1.Add("Help! Help!");
+		Array1.Add("Heeeeeelp!");
+		Array1.Add("What happened\nlittle one?");
+		Array1.Add("A horrible man\ntook my milk away");
+		Array1.Add("and told me\nI will never ever\ngrow up\nand be strong.");
+		Array1.Add("Don't worry...");
+		Array1.Add("weird jungle baby...");
+		Array1.Add("I'm here for you!\nI'll get your milk!");
+		
+		BalonAc();
+		
+		babyKonusuyor = true;
+		
+		Lx = Bx;
+		Ly = By;
+		
+		lafGoster = true;
+		
+
+		
+	}
+	
+	void BalonlariKapat(){
+		bubbleM.renderer.enabled = false;
+		bubbleB.renderer.enabled = false;
+	}
+	
+	void BalonAc(){
+
+		// The bubble object is found by name, so the bubble_Baby and bubble_Mike names must match
+		// the entries in Array0.
+		GameObject.Find("bubble_" + Array0[bubbleCounter]).renderer.enabled = true;
+	}
+	
+	void LafGec(){
+		lafGoster = false;
+		lafCounter++;
+		
+		if (lafCounter == 2 || lafCounter == 3 || lafCounter == 5){
+			
+			bubbleCounter++;
+			BalonlariKapat();
+			BalonAc();
+			
+			if (babyKonusuyor){
+				babyKonusuyor = false;
+				Lx = Mx;
+				Ly = My;
+			}else{
+				babyKonusuyor = true;
+				Lx = Bx;
+				Ly = By;
+			}
+		}
+		
+		lafGoster = true;
+	}
+	
+	public GUIStyle skip;
+	
+	void SesiAc(){
+		if (!(muted)){
+			AudioListener.pause = false;
+		}
+	}
+	
+	public bool muted;
+	
+	public Texture2D pauseSkin;
+	
+	void PauseKaldir(){
+		Time.timeScale = 1;
+		SesiAc();
+		paused = false;
+	}
+	
+	void GoToLevelSelect(){
+		Time.timeScale = 1;
+		SesiAc();
+		paused = false;
+		
+		// Removed before the load because an object kept across loads would otherwise keep playing
+		// in the next scene.
+		Destroy(GameObject.Find("LevelMusic1"));
+		Application.LoadLevel(1);
+	}
+	
+	void Restart(){
+		
+		Time.timeScale = 1;
+		SesiAc();
+		paused = false;
+		Destroy(GameObject.Find("LevelMusic1"));
+		Application.LoadLevel(Application.loadedLevel);
+	}
+	
+	bool paused;
+	
+	void OnGUI(){
+		
+		GUI.Label(new Rect(Screen.width / 2 - Screen.width /20, Screen.height - 13 , 200, 20),"Press Space", skip);
+		
+		if (lafGoster){
+		GUI.Label(new Rect(Lx,Ly,bubbleWidth,bubbleHeight), Array1[lafCounter], style);
+		}
+		
+		if (paused){
+			
+			GUI.Box(new Rect(0, 0, (int)Screen.width, (int)Screen.height), string.Empty);
+			GUI.backgroundColor = Color.clear;
+			GUI.Box(new Rect(Screen.width /2 - pauseSkin.width/4, Screen.height / 2 - pauseSkin.height / 4 , pauseSkin.width/2,pauseSkin.height/2),pauseSkin);
+			
+			if (GUI.Button(new Rect(Screen.width /2 - Screen.width/30,Screen.height /2 + Screen.height / 80,pauseSkin.width / 4, pauseSkin.height / 20),string.Empty)){
+				PauseKaldir();
+			}
+			if (GUI.Button(new Rect(Screen.width /2 - Screen.width/15,Screen.height /2 + Screen.height / 10,pauseSkin.width / 4, pauseSkin.height / 20),string.Empty)){
+				Restart();
+			}
+			if (GUI.Button(new Rect(Screen.width /2 - Screen.width/6,Screen.height /2 + Screen.height / 5,pauseSkin.width / 3, pauseSkin.height / 20),string.Empty)){
+				GoToLevelSelect();
+			}
+			
+		}
+	}
+	
+	void FixedUpdate () {
+		// Keeps the paused flag in step with timeScale, whichever code changed it.
+		if (Time.timeScale == 1){
+			paused = false;
+		}else{
+			paused = true;
+		}
+	}
+	
+	void Update () {
+		
+		if (Input.GetKeyDown(KeyCode.P)){
+			if (Time.timeScale == 1){
+				Time.timeScale = 0;
+				if (!(muted)){
+				AudioListener.pause = true;
+				}
+				paused = true;
+				
+			}else{
+				Time.timeScale = 1;
+				if (!(muted)){
+					AudioListener.pause = false;
+				}
+				paused = false;
+			}
+		}
+			if (!paused){
+				if (Input.GetKeyDown(KeyCode.Space) || Input.GetMouseButtonDown(0)){
+					
+					// Advancing stops at the last line (index 7); one more press loads the next
+					// scene instead.
+					if (lafCounter < Array1.Count - 1){
+						LafGec();
+					}
+					else{
+						 Application.LoadLevel("C1B1");
+					}
+				}
+			}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum LensFlareTypes
+{
+	BloomAndFlare,
+	Bloom,
+	Flare
+}

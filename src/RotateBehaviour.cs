@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class RotateBehaviour : MonoBehaviour
+{
+    public Vector3 RotationAmount;
+
+	// Use this for initialization
+	void Start ()
+    {
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+        // Scaling by deltaTime makes RotationAmount degrees per second, independent of frame rate.
+        transform.Rotate(RotationAmount * Time.deltaTime);
+	}
+}
