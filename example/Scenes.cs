@@ -44,24 +44,33 @@ public static class Scenes {
 	}
 
 	/// <summary>
-	/// The hero, one unit square, with its three ground checks just below its feet.
+	/// The hero's body, one unit square, with its three ground checks just below its feet.
 	/// </summary>
-	public static GameObject Hero(float x, float y) {
+	public static GameObject HeroBody(float x, float y) {
 		GameObject hero = Box("hero", x, y, 1, 1);
 		hero.tag = "Player";
 		hero.AddComponent<Rigidbody2D>();
 		hero.AddComponent<Animator>();
 		hero.AddComponent<AudioSource>();
-		PlayerControl control = hero.AddComponent<PlayerControl>();
-		control.taunts = Clips("taunt", 7);
-		control.jumpClips = Clips("jump", 2);
-		control.pauseSkin = new Texture2D(512, 512) { name = "pauseSkin" };
 		foreach ((string name, float dx) in new[] { ("groundCheck", 0f), ("groundCheck2", -0.4f), ("groundCheck3", 0.4f) }) {
 			GameObject check = new GameObject(name);
 			check.transform.parent = hero.transform;
 			check.transform.localPosition = new Vector3(dx, -0.6f, 0);
 		}
 		return hero;
+	}
+
+	public static GameObject Hero(float x, float y) {
+		GameObject hero = HeroBody(x, y);
+		PlayerControl control = hero.AddComponent<PlayerControl>();
+		control.taunts = Clips("taunt", 7);
+		control.jumpClips = Clips("jump", 2);
+		control.pauseSkin = PauseSkin();
+		return hero;
+	}
+
+	public static Texture2D PauseSkin() {
+		return new Texture2D(512, 512) { name = "pauseSkin" };
 	}
 
 	/// <summary>
@@ -76,6 +85,13 @@ public static class Scenes {
 
 	static void Level() {
 		Hero(0, 0.5f);
+		Props();
+	}
+
+	/// <summary>
+	/// What a level holds beside its hero: ground, milk, baby, music, the page's API and the camera.
+	/// </summary>
+	public static void Props() {
 		Ground(20, 60);
 		GameObject sut = Box("Sut", 4, 0.5f, 1, 1);
 		sut.collider2D.isTrigger = true;
