@@ -57,4 +57,32 @@ public class HeroTests {
 		Assert.True(control.grounded);
 		Assert.Equal(0.5f, hero.transform.position.y, 2);
 	}
+
+	[Theory]
+	[InlineData(false, 28f)]
+	[InlineData(true, 42f)]
+	public void SpringThrowsTheHeroUpHarderWithJumpHeld(bool jumpHeld, float speed) {
+		if (jumpHeld) {
+			Engine.Hold(KeyCode.Space);
+			Engine.Step();
+		}
+		Scenes.Box("spring", 1, 0.5f, 1, 1).tag = "ziplatici";
+		Engine.Step();
+		Assert.Equal(speed, hero.GetComponent<Rigidbody2D>().velocity.y);
+		Assert.Equal("jump1", Engine.Clips.Last().name);
+	}
+
+	[Fact]
+	public void MovingPlatformCarriesTheHeroUntilItLeaves() {
+		GameObject platform = Scenes.Box("platform", 0, 0.5f, 2, 1);
+		platform.tag = "movingPlat";
+		platform.collider2D.isTrigger = true;
+		Engine.Step();
+		Assert.Equal(platform.transform, hero.transform.parent);
+		platform.transform.position = new Vector3(0.5f, 0.5f, 0);
+		Assert.Equal(0.5f, hero.transform.position.x, 3);
+		hero.transform.position = new Vector3(10, 0.5f, 0);
+		Engine.Step();
+		Assert.Null(hero.transform.parent);
+	}
 }
