@@ -112,7 +112,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
 		public string tag { get { return owner.tag; } }
-		public override string name { get { return owner.name; } set { owner.name = value; } }
+		public override string name { get { return owner.name; } }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }

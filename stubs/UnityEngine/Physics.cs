@@ -10,7 +10,7 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public float gravityScale = 1;
-		public float mass = 1;
+		internal float mass = 1;
 		internal Vector2 force;
 
 		public void AddForce(Vector2 force) { this.force = this.force + force; }
@@ -52,7 +52,7 @@ namespace UnityEngine
 
 	public struct RaycastHit2D
 	{
-		public Collider2D collider;
+		internal Collider2D collider;
 
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider; }
 	}

@@ -186,23 +186,17 @@ public class GameFlowTests {
 	}
 
 	[Fact]
-	public void MutedHeroStaysSilentThroughThePauseMenu() {
-		Play.Level(2);
+	public void MuteTogglesTheSoundAndTheHerosFlagWhichKeepsThePauseMenuSilent() {
+		PlayerControl hero = Play.Level(2);
 		Play.Press(KeyCode.M);
+		Assert.True(AudioListener.pause);
+		Assert.True(hero.muted);
 		Play.Press(KeyCode.P);
 		Play.Press(KeyCode.P);
 		Assert.True(AudioListener.pause);
 		Play.Press(KeyCode.P);
 		Play.ClickButton(0);
 		Assert.True(AudioListener.pause);
-	}
-
-	[Fact]
-	public void MuteTogglesTheSoundAndTheHerosMutedFlag() {
-		PlayerControl hero = Play.Level(2);
-		Play.Press(KeyCode.M);
-		Assert.True(AudioListener.pause);
-		Assert.True(hero.muted);
 		Play.Press(KeyCode.M);
 		Assert.False(AudioListener.pause);
 		Assert.False(hero.muted);
