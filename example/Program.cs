@@ -24,7 +24,6 @@ public static class Program {
 	}
 
 	public static void Main() {
-		Engine.Reset();
 		Scenes.Register();
 		Application.LoadLevel(0);
 		Engine.Step();
