@@ -13,7 +13,7 @@ public static class Program {
 	}
 
 	// Steps frames until the condition holds, at most ten seconds of them.
-	static void StepUntil(Func<bool> done) {
+	public static void StepUntil(Func<bool> done) {
 		for (int frame = 0; frame < 500 && !done(); frame++) {
 			Engine.Step();
 		}

@@ -30,8 +30,11 @@ namespace UnityEngine
 			get
 			{
 				for (Transform t = transform; t != null; t = t.parent)
-					if (t.GetComponent<Rigidbody2D>())
-						return t.GetComponent<Rigidbody2D>();
+				{
+					Rigidbody2D b = t.GetComponent<Rigidbody2D>();
+					if (b)
+						return b;
+				}
 				return null;
 			}
 		}
@@ -137,15 +140,17 @@ namespace UnityEngine
 			}
 
 			BoxCollider2D[] colliders = Colliders();
+			Rigidbody2D[] bodies = colliders.Select(c => c.body).ToArray();
 			// A body's solid box is pushed out of solid boxes that have no body.
-			foreach (BoxCollider2D a in colliders.Where(c => !c.isTrigger && c.body))
+			for (int i = 0; i < colliders.Length; i++)
 			{
-				foreach (BoxCollider2D s in colliders.Where(c => !c.isTrigger && !c.body))
+				for (int j = 0; j < colliders.Length; j++)
 				{
+					BoxCollider2D a = colliders[i], s = colliders[j];
+					Rigidbody2D body = bodies[i];
 					Vector2 o = Overlap(a, s);
-					if (o.x <= 0 || o.y <= 0)
+					if (!body || bodies[j] || a.isTrigger || s.isTrigger || o.x <= 0 || o.y <= 0)
 						continue;
-					Rigidbody2D body = a.body;
 					Vector2 d = a.center - s.center;
 					if (o.x < o.y)
 					{
@@ -168,7 +173,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Length; j++)
 				{
 					BoxCollider2D a = colliders[i], b = colliders[j];
-					Rigidbody2D ba = a.body, bb = b.body;
+					Rigidbody2D ba = bodies[i], bb = bodies[j];
 					Vector2 o = Overlap(a, b);
 					if ((ba || bb) && !ReferenceEquals(ba, bb) && o.x >= -0.01f && o.y >= -0.01f)
 						current[(a.id, b.id)] = (a, b);

@@ -44,7 +44,7 @@ public class ChapterTests {
 		PlayerIdle hero = Chapter(scene);
 		GameObject music = GameObject.Find("LevelMusic1");
 		Engine.Hold(KeyCode.RightArrow);
-		Play.StepUntil(() => hero.finished);
+		Program.StepUntil(() => hero.finished);
 		Assert.True(hero.gotMilk);
 		Assert.Contains(Engine.Clips.Last().name, new[] { "taunt5", "taunt6" });
 		Engine.Step(99);

@@ -64,7 +64,7 @@ public class GameFlowTests {
 		GameObject sut = GameObject.Find("Sut");
 		Animator baby = GameObject.Find("Baby").GetComponent<Animator>();
 		Engine.Hold(KeyCode.RightArrow);
-		Play.StepUntil(() => hero.gotMilk);
+		Program.StepUntil(() => hero.gotMilk);
 		Assert.Equal("taunt4", Engine.Clips.Last().name);
 		Assert.False(sut.collider2D.enabled);
 		Assert.True(sut.GetComponent<Animator>().GetBool("alindi"));
@@ -74,7 +74,7 @@ public class GameFlowTests {
 		Engine.Step();
 		Assert.False(sut.renderer.enabled);
 
-		Play.StepUntil(() => hero.finished);
+		Program.StepUntil(() => hero.finished);
 		Engine.Step();
 		Assert.Equal(0, hero.GetComponent<Rigidbody2D>().velocity.x);
 		Assert.True(baby.GetBool("grow"));
@@ -90,7 +90,7 @@ public class GameFlowTests {
 	public void ExitWithMilkFinishesTheLevel() {
 		PlayerControl hero = Play.Level(2);
 		Engine.Hold(KeyCode.RightArrow);
-		Play.StepUntil(() => hero.gotMilk);
+		Program.StepUntil(() => hero.gotMilk);
 		GameObject exit = Scenes.Box("exit", hero.transform.position.x + 1, 0.5f, 1, 1);
 		exit.tag = "BolumGec";
 		exit.collider2D.isTrigger = true;

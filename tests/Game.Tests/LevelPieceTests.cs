@@ -72,7 +72,7 @@ public class LevelPieceTests {
 		Camera cam = new GameObject("Camera").AddComponent<Camera>();
 		new GameObject("zoom").AddComponent<finishScene>().hangiCamera = 1;
 		Engine.Hold(KeyCode.RightArrow);
-		Play.StepUntil(() => hero.finished);
+		Program.StepUntil(() => hero.finished);
 		Assert.Equal(new Rect(0, 0, 1, 1), cam.rect);
 		Engine.Step();
 		Assert.Equal(new Rect(0, 0.5f, 0.5f, 0.5f), cam.rect);
@@ -109,11 +109,11 @@ public class LevelPieceTests {
 		side.delayTime = 1;
 		Engine.Step(50);
 		Assert.Equal(2.5f, up.transform.position.y, 3);
-		Play.StepUntil(() => up.reachedMax);
+		Program.StepUntil(() => up.reachedMax);
 		Assert.InRange(up.transform.position.y, 4.9f, 5.06f);
 		Assert.Equal(3, side.transform.position.y);
 		Assert.InRange(side.transform.position.x, 2.4f, 2.6f);
-		Play.StepUntil(() => up.reachedMin);
+		Program.StepUntil(() => up.reachedMin);
 		Assert.Equal(0, up.transform.position.y, 1);
 	}
 
@@ -127,7 +127,7 @@ public class LevelPieceTests {
 		player.AddComponent<Rigidbody2D>();
 		Engine.Step(10);
 		Assert.Equal(-0.27f, anim.GetFloat("trigger"), 3);
-		Play.StepUntil(() => anim.GetFloat("trigger") > 0);
+		Program.StepUntil(() => anim.GetFloat("trigger") > 0);
 		Assert.Equal(1, anim.GetFloat("trigger"));
 		Engine.Step();
 		Assert.Equal(0.97f, anim.GetFloat("trigger"), 3);
@@ -226,11 +226,11 @@ public class LevelPieceTests {
 		Engine.Step();
 		GameObject player = GameObject.Find("player"), rock = GameObject.Find("rock");
 		GameObject camera = GameObject.Find("Main Camera"), bar = GameObject.Find("HealthBar");
-		Play.StepUntil(() => rock == null);
+		Program.StepUntil(() => rock == null);
 		Assert.Equal(new Vector3(player.transform.position.x, player.transform.position.y, -10), camera.transform.position);
 		Assert.True(bar.activeSelf);
 		Assert.NotNull(GameObject.Find("splash(Clone)"));
-		Play.StepUntil(() => player == null);
+		Program.StepUntil(() => player == null);
 		Vector3 last = camera.transform.position;
 		Assert.False(camera.GetComponent<CameraFollow>().enabled);
 		Assert.False(bar.activeSelf);

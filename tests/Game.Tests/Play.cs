@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 
@@ -37,11 +36,5 @@ static class Play {
 		Rect r = Engine.Gui.Where(c => c.Kind == "Button").ElementAt(n).Rect;
 		Engine.Click(r.x + r.width / 2, r.y + r.height / 2);
 		Engine.Step();
-	}
-
-	public static void StepUntil(Func<bool> done) {
-		for (int frame = 0; frame < 1000 && !done(); frame++) {
-			Engine.Step();
-		}
 	}
 }
