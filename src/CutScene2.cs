@@ -202,7 +202,7 @@ public class CutScene2 : MonoBehaviour {
 			}
 			else {
 				Time.timeScale = 1;
-				AudioListener.pause = false;
+				if (!muted) AudioListener.pause = false;
 				paused = false;
 			}
 		}

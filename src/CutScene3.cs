@@ -189,7 +189,7 @@ public class CutScene3 : MonoBehaviour {
 			}
 			else {
 				Time.timeScale = 1;
-				AudioListener.pause = false;
+				if (!muted) AudioListener.pause = false;
 				paused = false;
 			}
 		}

@@ -181,7 +181,7 @@ public class CutScene4 : MonoBehaviour {
 			}
 			else {
 				Time.timeScale = 1;
-				AudioListener.pause = false;
+				if (!muted) AudioListener.pause = false;
 				paused = false;
 			}
 		}

@@ -213,7 +213,7 @@ public class CutScene5 : MonoBehaviour {
 			}
 			else {
 				Time.timeScale = 1;
-				AudioListener.pause = false;
+				if (!muted) AudioListener.pause = false;
 				paused = false;
 			}
 		}

@@ -109,9 +109,9 @@ public class YarasaUcusu : MonoBehaviour
                 Mathf.Abs(hedefPozisyon.y - yarasaHizi.y) < 1)
             {
                 bekleme = true;
-                // hedefSayaci equals hedefSayisi only once the last intermediate stop has been
-                // counted, so that stop waits finalBekleme.
-                if (hedefSayaci == hedefSayisi)
+                // hedefSayaci passes hedefSayisi only once the final target has been counted, so
+                // that stop waits finalBekleme.
+                if (hedefSayaci > hedefSayisi)
                 {
                     checkBekleme = finalBekleme;
                 }

@@ -67,10 +67,10 @@ namespace UnityEngine
 	{
 		public Rect rect = new Rect(0, 0, 1, 1);
 
-		// The first enabled camera.
-		public static Camera current
+		// The first enabled camera tagged "MainCamera".
+		public static Camera main
 		{
-			get { return Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.camera).FirstOrDefault(c => c && c.enabled); }
+			get { return Engine.objects.Where(o => o.activeInHierarchy && o.tag == "MainCamera").Select(o => o.camera).FirstOrDefault(c => c && c.enabled); }
 		}
 	}
 

@@ -179,12 +179,19 @@ public class ChapterTests {
 		Assert.False(AudioListener.pause);
 	}
 
-	[Fact]
-	public void CutSceneCopiesTheMutedFlagAtStart() {
+	[Theory]
+	[InlineData(2)]
+	[InlineData(3)]
+	[InlineData(4)]
+	[InlineData(5)]
+	public void CutSceneCopiesTheMutedFlagAtStartAndStaysSilentThroughPause(int n) {
 		new GameObject("MuteController").AddComponent<MuteController>();
 		Engine.Step();
 		Play.Press(KeyCode.M);
-		CutScene(2);
-		Assert.True(GameObject.Find("heroCutScene2").GetComponent<CutScene2>().muted);
+		CutScene(n);
+		Play.Press(KeyCode.P);
+		Play.Press(KeyCode.P);
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(AudioListener.pause);
 	}
 }

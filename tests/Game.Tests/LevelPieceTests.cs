@@ -188,11 +188,17 @@ public class LevelPieceTests {
 		Assert.Equal(Vector3.zero, bat.transform.position);
 		bool rested = false;
 		float top = 0;
+		int still = 0;
 		for (int i = 0; i < 8000; i++) {
 			Vector3 before = bat.transform.position;
 			Engine.Step();
 			Vector3 at = bat.transform.position;
-			rested |= i > 10 && at.Equals(before);
+			still = at.Equals(before) ? still + 1 : 0;
+			// Only the final point at the top rests longer than the 2-3 s of the others.
+			if (still > 200) {
+				rested = true;
+				Assert.InRange(at.y, 23, 24);
+			}
 			top = System.Math.Max(top, at.y);
 			Assert.InRange(at.x, -16, 9);
 		}
@@ -370,7 +376,10 @@ public class LevelPieceTests {
 
 	[Fact]
 	public void LookAtCameraTurnsOnlyAboutTheVerticalAxis() {
-		Play.At("camera", 0, 7, -10).AddComponent<Camera>();
+		Play.At("split camera", 5, 0, 0).AddComponent<Camera>();
+		GameObject main = Play.At("camera", 0, 7, -10);
+		main.tag = "MainCamera";
+		main.AddComponent<Camera>();
 		LookAtCameraBehaviour sign = Play.At("sign", 0, 0, 0).AddComponent<LookAtCameraBehaviour>();
 		Engine.Step();
 		Assert.Equal(new Vector3(0, 180, 0), sign.transform.eulerAngles);
