@@ -99,6 +99,20 @@ public class CameraMover : MonoBehaviour
 				camera2.camera.rect = new Rect(0, 0,0.5f,0.5f);
 				camera3.camera.rect = new Rect(0.5f, 0.5f,0.5f,0.5f);
 			}
+
+			if (changeDirection == "doubleHor"){
+				camera1.camera.rect = new Rect(0.5f, 0.5f,0.5f,0.5f);
+				camera2.camera.rect = new Rect(0, 0.5f,0.5f,0.5f);
+				camera3.camera.rect = new Rect(0.5f, 0,0.5f,0.5f);
+				camera4.camera.rect = new Rect(0, 0,0.5f,0.5f);
+			}
+
+			if (changeDirection == "doubleVer"){
+				camera4.camera.rect = new Rect(0.5f, 0.5f,0.5f,0.5f);
+				camera2.camera.rect = new Rect(0.5f, 0,0.5f,0.5f);
+				camera1.camera.rect = new Rect(0, 0,0.5f,0.5f);
+				camera3.camera.rect = new Rect(0, 0.5f,0.5f,0.5f);
+			}
 		}
 			
 		if (moving && changeDirection == "upperswap"){
@@ -153,7 +167,7 @@ public class CameraMover : MonoBehaviour
 		
 		if (moving && changeDirection == "doubleHor")
 		{
-			// Both rows slide at once. The reset above has no end snap for the double moves.
+			// Both rows slide at once.
 			camera1.camera.rect = new Rect(var1, 0.5f,0.5f,0.5f);
 			camera2.camera.rect = new Rect(var2, 0.5f,0.5f,0.5f);
 			camera3.camera.rect = new Rect(var1, 0,0.5f,0.5f);

@@ -139,7 +139,7 @@ public class PlayerControl : MonoBehaviour
         int mask = 1 << LayerMask.NameToLayer("Ground");
         if ((bool) Physics2D.Linecast(this.transform.position, groundCheck.position, mask) || (bool) Physics2D.Linecast(this.transform.position, groundCheck2.position, mask) || (bool) Physics2D.Linecast(this.transform.position, groundCheck3.position, mask))
         {
-            if (!grounded)
+            if (!grounded && !this.zipliyorum)
             {
                 // Sign times zero is always zero, so landing removes all horizontal speed.
                 this.rigidbody2D.velocity = new Vector2(Mathf.Sign(this.rigidbody2D.velocity.x) * 0f, this.rigidbody2D.velocity.y);
@@ -265,7 +265,7 @@ public class PlayerControl : MonoBehaviour
             StartCoroutine(KosmayiOnayla());
             kosuyoruz = true;
         }
-        if (!yatayguc || !grounded)
+        if ((!yatayguc || !grounded) && !this.finished)
         {
             kosuyoruz = false;
             this.audio.clip = this.taunts[0];
@@ -285,9 +285,9 @@ public class PlayerControl : MonoBehaviour
         if ((double) Input.GetAxis("Horizontal") < 0.0 || (double) Input.GetAxis("Horizontal") > 0.0)
             platform = (GameObject) null;
         if ((double) velo.x > 3.0 && (double) Input.GetAxis("Horizontal") == 0.0)
-            velo = new Vector2(0.0f, velo.y);
+            this.rigidbody2D.velocity = new Vector2(0.0f, velo.y);
         if ((double) velo.x < -3.0 && (double) Input.GetAxis("Horizontal") == 0.0)
-            velo = new Vector2(0.0f, velo.y);
+            this.rigidbody2D.velocity = new Vector2(0.0f, velo.y);
         // Gravity is raised to 2.1 once upward speed is gone.
         if ((double) this.rigidbody2D.velocity.y <= 0.0)
             this.rigidbody2D.gravityScale = 2.1f;
@@ -305,10 +305,10 @@ public class PlayerControl : MonoBehaviour
                 else
                     this.anim.SetBool("Ground", true);
                 // Ramp: from moveForcemin, each step adds flipArtisi. With 60, 20 and 365 it goes
-                // 60, 80 … 360, then 380 for one step, then it is clamped to 365.
+                // 60, 80 … 360, then it is clamped to 365.
                 if (moveForce <= moveForcemax)
                     moveForce += flipArtisi;
-                else
+                if (moveForce > moveForcemax)
                     moveForce = moveForcemax;
                 if ((double) axis > 0.0)
                 {

@@ -144,7 +144,7 @@ int levelNo;
 				
 				// On landing, horizontal speed is zeroed; Sign times 0 is always 0, so no slide
 				// carries over.
-				if (!grounded) {
+				if (!grounded && !zipliyorum) {
 					rigidbody2D.velocity = new Vector2(Mathf.Sign(rigidbody2D.velocity.x) * 0f, 
 													   rigidbody2D.velocity.y);
 
@@ -373,10 +373,10 @@ int levelNo;
 		
 		
 		if (velo.x > 3f && Input.GetAxis("Horizontal") == 0f) {
-			velo = new Vector2(0f, velo.y);
+			rigidbody2D.velocity = new Vector2(0f, velo.y);
 		}
 		if (velo.x < -3f && Input.GetAxis("Horizontal") == 0f) {
-			velo = new Vector2(0f, velo.y);
+			rigidbody2D.velocity = new Vector2(0f, velo.y);
 		}
 		
 		// Gravity rises to 2.1 from the apex on.
@@ -402,11 +402,11 @@ int levelNo;
 			}else {
 				anim.SetBool("Ground", true);
 			}
-            // Push ramps by flipArtisi each physics step: 60, 80 … 360, then 380 for one step,
-            // then clamped to 365.
+            // Push ramps by flipArtisi each physics step: 60, 80 … 360, then clamped to 365.
             if (moveForce <= moveForcemax) {
 				moveForce = moveForce + flipArtisi;
-			} else {
+			}
+			if (moveForce > moveForcemax) {
 				moveForce = moveForcemax;
 			}
 			if (move > 0) {
@@ -584,7 +584,7 @@ int levelNo;
 
          // The exit finishes the level with milk; without milk it kills.
          if (col.gameObject.tag == "BolumGec") {
-			 if(gotMilk){
+			 if(gotMilk && olebilir){
 				  
             finished = true;
 			rigidbody2D.velocity = new Vector2(Mathf.Sign(rigidbody2D.velocity.x) * 0f,  rigidbody2D.velocity.y);
