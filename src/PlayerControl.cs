@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -120,7 +119,7 @@ public class PlayerControl : MonoBehaviour
         {
             // Only an exact 1 counts as running. Any other timeScale is treated as paused, and the
             // toggle resets it to 1.
-            if ((double) Time.timeScale == 1.0)
+            if (Time.timeScale == 1.0)
             {
                 Time.timeScale = 0.0f;
                 if (!muted)
@@ -137,7 +136,7 @@ public class PlayerControl : MonoBehaviour
         }
         // Any of the three feet rays hitting the Ground layer counts as grounded.
         int mask = 1 << LayerMask.NameToLayer("Ground");
-        if ((bool) Physics2D.Linecast(this.transform.position, groundCheck.position, mask) || (bool) Physics2D.Linecast(this.transform.position, groundCheck2.position, mask) || (bool) Physics2D.Linecast(this.transform.position, groundCheck3.position, mask))
+        if (Physics2D.Linecast(this.transform.position, groundCheck.position, mask) || Physics2D.Linecast(this.transform.position, groundCheck2.position, mask) || Physics2D.Linecast(this.transform.position, groundCheck3.position, mask))
         {
             if (!grounded && !this.zipliyorum)
             {
@@ -179,7 +178,7 @@ public class PlayerControl : MonoBehaviour
         {
             // Boost depends on frame rate because it runs in Update. See the worked numbers in
             // Start.
-            if ((Input.GetKey(KeyCode.Space) || Input.GetKey(KeyCode.UpArrow)) && (double) this.jumpValue < (double) this.maxJumpValue)
+            if ((Input.GetKey(KeyCode.Space) || Input.GetKey(KeyCode.UpArrow)) && this.jumpValue < this.maxJumpValue)
             {
                 this.jumpValue += this.increaseRate;
                 this.increaseRate -= 0.1f;
@@ -188,15 +187,15 @@ public class PlayerControl : MonoBehaviour
             if (Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.UpArrow))
             {
                 this.jump = false;
-                this.platform = (GameObject) null;
+                this.platform = null;
                 this.increaseRate = 2.2f;
                 this.zipliyorum = false;
             }
             // Once falling, the boost state is cleared even if the key is still held, so the jump
             // cannot be stretched past its apex.
-            if ((double) this.rigidbody2D.velocity.y < -0.1)
+            if (this.rigidbody2D.velocity.y < -0.1)
             {
-                this.platform = (GameObject) null;
+                this.platform = null;
                 this.increaseRate = 2.2f;
                 this.zipliyorum = false;
                 this.ziplatici = false;
@@ -222,7 +221,7 @@ public class PlayerControl : MonoBehaviour
         Time.timeScale = 1f;
         this.SesiAc();
         this.paused = false;
-        Destroy((UnityEngine.Object) GameObject.Find("LevelMusic1"));
+        Destroy(GameObject.Find("LevelMusic1"));
         Application.LoadLevel(1);
     }
 
@@ -231,7 +230,7 @@ public class PlayerControl : MonoBehaviour
         Time.timeScale = 1f;
         this.SesiAc();
         this.paused = false;
-        Destroy((UnityEngine.Object) GameObject.Find("LevelMusic1"));
+        Destroy(GameObject.Find("LevelMusic1"));
         Application.LoadLevel(Application.loadedLevel);
     }
 
@@ -243,17 +242,16 @@ public class PlayerControl : MonoBehaviour
             return;
         // The buttons have no text. They are placed over areas of the pauseSkin artwork, which is
         // drawn at half size and centred.
-        GUI.Box(new Rect(0.0f, 0.0f, (float) Screen.width, (float) Screen.height), string.Empty);
+        GUI.Box(new Rect(0.0f, 0.0f, Screen.width, Screen.height), string.Empty);
         GUI.backgroundColor = Color.clear;
-        GUI.Label(new Rect((float) (Screen.width / 2 - Screen.width / 17), (float) (Screen.height / 8), 600f, 600f), "LEVEL " + (object) this.levelNo, this.levelNoStyle);
-        GUI.Box(new Rect((float) (Screen.width / 2 - this.pauseSkin.width / 4), (float) (Screen.height / 2 - this.pauseSkin.height / 4), (float) (this.pauseSkin.width / 2), (float) (this.pauseSkin.height / 2)), (Texture) this.pauseSkin);
-        if (GUI.Button(new Rect((float) (Screen.width / 2 - Screen.width / 30), (float) (Screen.height / 2 + Screen.height / 80), (float) (this.pauseSkin.width / 4), (float) (this.pauseSkin.height / 20)), string.Empty))
+        GUI.Label(new Rect(Screen.width / 2 - Screen.width / 17, Screen.height / 8, 600f, 600f), "LEVEL " + this.levelNo, this.levelNoStyle);
+        GUI.Box(new Rect(Screen.width / 2 - this.pauseSkin.width / 4, Screen.height / 2 - this.pauseSkin.height / 4, this.pauseSkin.width / 2, this.pauseSkin.height / 2), this.pauseSkin);
+        if (GUI.Button(new Rect(Screen.width / 2 - Screen.width / 30, Screen.height / 2 + Screen.height / 80, this.pauseSkin.width / 4, this.pauseSkin.height / 20), string.Empty))
             this.PauseKaldir();
-        if (GUI.Button(new Rect((float) (Screen.width / 2 - Screen.width / 15), (float) (Screen.height / 2 + Screen.height / 10), (float) (this.pauseSkin.width / 4), (float) (this.pauseSkin.height / 20)), string.Empty))
+        if (GUI.Button(new Rect(Screen.width / 2 - Screen.width / 15, Screen.height / 2 + Screen.height / 10, this.pauseSkin.width / 4, this.pauseSkin.height / 20), string.Empty))
             this.Restart();
-        if (!GUI.Button(new Rect((float) (Screen.width / 2 - Screen.width / 6), (float) (Screen.height / 2 + Screen.height / 5), (float) (this.pauseSkin.width / 3), (float) (this.pauseSkin.height / 20)), string.Empty))
-            return;
-        this.GoToLevelSelect();
+        if (GUI.Button(new Rect(Screen.width / 2 - Screen.width / 6, Screen.height / 2 + Screen.height / 5, this.pauseSkin.width / 3, this.pauseSkin.height / 20), string.Empty))
+            this.GoToLevelSelect();
     }
 
     private void FixedUpdate()
@@ -282,14 +280,14 @@ public class PlayerControl : MonoBehaviour
             this.anim.SetBool("Ground", false);
         this.anim.SetFloat("Jumping", velo.y);
         float axis = Input.GetAxis("Horizontal");
-        if ((double) Input.GetAxis("Horizontal") < 0.0 || (double) Input.GetAxis("Horizontal") > 0.0)
-            platform = (GameObject) null;
-        if ((double) velo.x > 3.0 && (double) Input.GetAxis("Horizontal") == 0.0)
+        if (Input.GetAxis("Horizontal") < 0.0 || Input.GetAxis("Horizontal") > 0.0)
+            platform = null;
+        if (velo.x > 3.0 && Input.GetAxis("Horizontal") == 0.0)
             this.rigidbody2D.velocity = new Vector2(0.0f, velo.y);
-        if ((double) velo.x < -3.0 && (double) Input.GetAxis("Horizontal") == 0.0)
+        if (velo.x < -3.0 && Input.GetAxis("Horizontal") == 0.0)
             this.rigidbody2D.velocity = new Vector2(0.0f, velo.y);
         // Gravity is raised to 2.1 once upward speed is gone.
-        if ((double) this.rigidbody2D.velocity.y <= 0.0)
+        if (this.rigidbody2D.velocity.y <= 0.0)
             this.rigidbody2D.gravityScale = 2.1f;
         if (this.health != 0 && !this.finished && !this.paused)
         {
@@ -310,14 +308,14 @@ public class PlayerControl : MonoBehaviour
                     moveForce += flipArtisi;
                 if (moveForce > moveForcemax)
                     moveForce = moveForcemax;
-                if ((double) axis > 0.0)
+                if (axis > 0.0)
                 {
                     // airHorizontalCoeff is 2 after a mid-air Flip, which halves the push until
                     // Update sees ground and restores 1.
                     this.rigidbody2D.AddForce(Vector2.right * this.moveForce / this.airHorizontalCoeff);
                     this.yatayguc = true;
                 }
-                else if ((double) axis < 0.0)
+                else if (axis < 0.0)
                 {
                     this.rigidbody2D.AddForce(Vector2.right * -1f * this.moveForce / this.airHorizontalCoeff);
                     this.yatayguc = true;
@@ -343,20 +341,20 @@ public class PlayerControl : MonoBehaviour
             this.anim.SetFloat("Speed", 0.0f);
             this.anim.SetBool("Ground", true);
         }
-        if ((double) Mathf.Abs(this.rigidbody2D.velocity.x) > (double) this.maxSpeed)
+        if (Mathf.Abs(this.rigidbody2D.velocity.x) > this.maxSpeed)
             this.rigidbody2D.velocity = new Vector2(Mathf.Sign(this.rigidbody2D.velocity.x) * this.maxSpeed, this.rigidbody2D.velocity.y);
         if (this.health != 0 && !this.finished && !this.paused)
         {
-            if ((double) axis > 0.0 && !this.facingRight)
+            if (axis > 0.0 && !this.facingRight)
                 this.Flip();
-            else if ((double) axis < 0.0 && this.facingRight)
+            else if (axis < 0.0 && this.facingRight)
                 this.Flip();
         }
         // Needs the Baby animator found in Start.
         this.animHash = this.animObject.GetCurrentAnimatorStateInfo(0);
         if (this.animHash.nameHash != animState)
             return;
-        UnityEngine.Debug.Log("I'm standing");
+        Debug.Log("I'm standing");
         this.NextLevel();
     }
 
@@ -378,9 +376,9 @@ public class PlayerControl : MonoBehaviour
     public IEnumerator Taunt()
     {
         // With tauntProbability 50, the wait happens about half the time.
-        float tauntChance = UnityEngine.Random.Range(0.0f, 100f);
-        if ((double) tauntChance > (double) this.tauntProbability)
-            yield return (object) new WaitForSeconds(this.tauntDelay);
+        float tauntChance = Random.Range(0.0f, 100f);
+        if (tauntChance > this.tauntProbability)
+            yield return new WaitForSeconds(this.tauntDelay);
     }
 
     /// <summary>
@@ -389,7 +387,7 @@ public class PlayerControl : MonoBehaviour
     /// </summary>
     private int TauntRandom()
     {
-        int num = UnityEngine.Random.Range(0, this.taunts.Length);
+        int num = Random.Range(0, this.taunts.Length);
         if (num == this.tauntIndex)
             return this.TauntRandom();
         else
@@ -398,7 +396,7 @@ public class PlayerControl : MonoBehaviour
 
     private IEnumerator Starting()
     {
-        yield return (object) new WaitForSeconds(1f);
+        yield return new WaitForSeconds(1f);
     }
 
     /// <summary>
@@ -406,7 +404,7 @@ public class PlayerControl : MonoBehaviour
     /// </summary>
     private IEnumerator Wait()
     {
-        yield return (object) new WaitForSeconds(1f);
+        yield return new WaitForSeconds(1f);
         Application.LoadLevel(Application.loadedLevel);
     }
 
@@ -415,13 +413,13 @@ public class PlayerControl : MonoBehaviour
     /// </summary>
     private IEnumerator SutuBekle()
     {
-        yield return (object) new WaitForSeconds(0.7f);
+        yield return new WaitForSeconds(0.7f);
         GameObject.Find("Sut").renderer.enabled = false;
     }
 
     private IEnumerator KosmayiOnayla()
     {
-        yield return (object) new WaitForSeconds(0.05f);
+        yield return new WaitForSeconds(0.05f);
         if (this.kosuyoruz && !this.finished)
         {
             this.audio.clip = this.taunts[0];
@@ -447,16 +445,16 @@ public class PlayerControl : MonoBehaviour
             PlayerPrefs.SetInt("playerLevel", Application.loadedLevel + 1);
             GameObject.Find("KongAPI").gameObject.GetComponent<KongregateAPI>().Submit("playerLevel", Application.loadedLevel + 1);
         }
-        UnityEngine.Debug.Log("yeni playerLevel = " + (object) this.playerLevel);
+        Debug.Log("yeni playerLevel = " + this.playerLevel);
         this.finished = true;
         kosuyoruz = false;
         yatayguc = false;
         // Scene 11 is the last one and returns to level select (scene 1).
         if (Application.loadedLevel == 4 || Application.loadedLevel == 8)
-            Destroy((UnityEngine.Object) GameObject.Find("LevelMusic1"));
+            Destroy(GameObject.Find("LevelMusic1"));
         if (Application.loadedLevel == 11)
         {
-            Destroy((UnityEngine.Object) GameObject.Find("LevelMusic1"));
+            Destroy(GameObject.Find("LevelMusic1"));
             Application.LoadLevel(1);
         }
         else
@@ -475,7 +473,7 @@ public class PlayerControl : MonoBehaviour
             this.rigidbody2D.velocity = new Vector2(Mathf.Sign(this.rigidbody2D.velocity.x) * 0.0f, this.rigidbody2D.velocity.y);
             animObject.SetBool("grow", true);
             // The integer overload excludes the maximum, so this picks clip 5 or 6.
-            int index = UnityEngine.Random.Range(5, 7);
+            int index = Random.Range(5, 7);
             AudioSource.PlayClipAtPoint(taunts[index], transform.position);
             this.audio.clip = this.taunts[2];
             this.audio.loop = false;
@@ -502,7 +500,7 @@ public class PlayerControl : MonoBehaviour
         // OnTriggerExit2D undoes it.
         if (col.gameObject.tag == "movingPlat" && !this.kayarzemindeyim)
         {
-            ((Component) this.rigidbody2D).transform.parent = col.gameObject.transform;
+            this.rigidbody2D.transform.parent = col.gameObject.transform;
             this.grounded = true;
             this.kayarzemindeyim = true;
         }
@@ -524,7 +522,7 @@ public class PlayerControl : MonoBehaviour
         this.health = 0;
         this.anim.SetInteger("Health", 0);
         AudioSource.PlayClipAtPoint(this.taunts[1], this.transform.position);
-        StartCoroutine((IEnumerator) this.Wait());
+        StartCoroutine(this.Wait());
         // With the collider off, the player falls through the level after the upward push.
         // olebilir is cleared by callers first, so Die runs once.
         this.gameObject.collider2D.enabled = false;
@@ -556,7 +554,7 @@ public class PlayerControl : MonoBehaviour
             this.grounded = false;
             this.zipliyorum = true;
         }
-        if (!(col.gameObject.tag == "ground") && !(col.gameObject.tag == "movingPlat"))
+        if (col.gameObject.tag != "ground" && col.gameObject.tag != "movingPlat")
             return;
         grounded = true;
         // Landing without a direction key stops horizontal motion.
@@ -567,9 +565,9 @@ public class PlayerControl : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D other)
     {
-        if (!this.kayarzemindeyim || !(other.gameObject.tag == "movingPlat"))
+        if (!this.kayarzemindeyim || other.gameObject.tag != "movingPlat")
             return;
-        ((Component) this.rigidbody2D).transform.parent = (Transform) null;
+        this.rigidbody2D.transform.parent = null;
         this.grounded = false;
         this.kayarzemindeyim = false;
     }
