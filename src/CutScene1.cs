@@ -172,7 +172,7 @@ public class CutScene1 : MonoBehaviour {
 		
 		if (paused){
 			
-			GUI.Box(new Rect(0, 0, (int)Screen.width, (int)Screen.height), string.Empty);
+			GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty);
 			GUI.backgroundColor = Color.clear;
 			GUI.Box(new Rect(Screen.width /2 - pauseSkin.width/4, Screen.height / 2 - pauseSkin.height / 4 , pauseSkin.width/2,pauseSkin.height/2),pauseSkin);
 			

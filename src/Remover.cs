@@ -16,22 +16,22 @@ public class Remover : MonoBehaviour
             GameObject.FindGameObjectWithTag("MainCamera").GetComponent<CameraFollow>().enabled = false;
             if (GameObject.FindGameObjectWithTag("HealthBar").activeSelf)
                 GameObject.FindGameObjectWithTag("HealthBar").SetActive(false);
-            Instantiate((UnityEngine.Object) this.splash, col.transform.position, this.transform.rotation);
-            Destroy((UnityEngine.Object) col.gameObject);
+            Instantiate(this.splash, col.transform.position, this.transform.rotation);
+            Destroy(col.gameObject);
             // The coroutine runs on this object, not the destroyed player, so the reload still
             // happens.
             this.StartCoroutine("ReloadGame");
         }
         else
         {
-            Instantiate((UnityEngine.Object) this.splash, col.transform.position, this.transform.rotation);
-            Destroy((UnityEngine.Object) col.gameObject);
+            Instantiate(this.splash, col.transform.position, this.transform.rotation);
+            Destroy(col.gameObject);
         }
     }
 
     private IEnumerator ReloadGame()
     {
-        yield return (object) new WaitForSeconds(2f);
+        yield return new WaitForSeconds(2f);
         Application.LoadLevel(Application.loadedLevel);
     }
 }

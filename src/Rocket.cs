@@ -9,7 +9,7 @@ public class Rocket : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        Destroy((UnityEngine.Object) this.gameObject, 2f);
+        Destroy(this.gameObject, 2f);
     }
 
     private void OnExplode()
@@ -26,20 +26,20 @@ public class Rocket : MonoBehaviour
         {
             col.gameObject.GetComponent<Enemy>().Hurt();
             this.OnExplode();
-            Destroy((UnityEngine.Object) this.gameObject);
+            Destroy(this.gameObject);
         }
         else if (col.tag == "BombPickup")
         {
             col.gameObject.GetComponent<Bomb>().Explode();
-            Destroy((UnityEngine.Object) col.transform.root.gameObject);
-            Destroy((UnityEngine.Object) this.gameObject);
+            Destroy(col.transform.root.gameObject);
+            Destroy(this.gameObject);
         }
         else
         {
-            if (!(col.gameObject.tag != "Player"))
+            if (col.gameObject.tag == "Player")
                 return;
             this.OnExplode();
-            Destroy((UnityEngine.Object) this.gameObject);
+            Destroy(this.gameObject);
         }
     }
 }

@@ -14,7 +14,7 @@ public class Score : MonoBehaviour
 
     private void Update()
     {
-        this.guiText.text = "Score: " + (object) this.score;
+        this.guiText.text = "Score: " + this.score;
         if (this.previousScore != this.score)
             this.playerControl.StartCoroutine(this.playerControl.Taunt());
         this.previousScore = this.score;

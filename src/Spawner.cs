@@ -13,7 +13,7 @@ public class Spawner : MonoBehaviour
     {
         // The integer overload excludes the maximum: a whole 3 to 8 seconds.
         this.spawnTime = Random.Range(3, 9);
-        yield return (object) new WaitForSeconds(this.spawnTime);
+        yield return new WaitForSeconds(this.spawnTime);
         this.KillSelf();
     }
 
@@ -29,9 +29,9 @@ public class Spawner : MonoBehaviour
         this.tasvar = false;
         // Spawns at x from -15 to 9, high above the level. The spawner is destroyed afterwards, so
         // each spawner drops one rock.
-        Vector3 position = new Vector3((float) Random.Range(-15, 10), 24f, 3f);
-        Rigidbody rigidbody = Instantiate((UnityEngine.Object) this.dusentas, position, Quaternion.identity) as Rigidbody;
-        Destroy((UnityEngine.Object) this.gameObject);
+        Vector3 position = new Vector3(Random.Range(-15, 10), 24f, 3f);
+        Instantiate(this.dusentas, position, Quaternion.identity);
+        Destroy(this.gameObject);
     }
 
     private void Update()
@@ -41,7 +41,7 @@ public class Spawner : MonoBehaviour
         this.timer += Time.deltaTime;
         // The sound plays once, 1.3 s after start, which is always before the rock appears at 3 s
         // or later.
-        if ((double) this.timer < 1.29999995231628)
+        if (this.timer < 1.3f)
             return;
         this.SesCikar();
         this.tasvar = false;

@@ -16,10 +16,6 @@ namespace UnityEngine
 		public void AddForce(Vector2 force) { this.force = this.force + force; }
 	}
 
-	public class Rigidbody : Component
-	{
-	}
-
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger;
