@@ -9,11 +9,11 @@ public class CutScene1 : MonoBehaviour {
 	GameObject bubbleM;
 	GameObject bubbleB;
 	/// <summary>
-	/// Array0 is the speaker for each bubble, Array1 the text of each line; a speaker change moves
-	/// to the next Array0 entry.
+	/// speakers holds the speaker of each bubble, lines the text of each line; a speaker change
+	/// moves to the next speaker.
 	/// </summary>
-	private System.Collections.Generic.List<string> Array0 = new System.Collections.Generic.List<string>();
-	private System.Collections.Generic.List<string> Array1 = new System.Collections.Generic.List<string>();
+	private System.Collections.Generic.List<string> speakers = new System.Collections.Generic.List<string>();
+	private System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
 	int lafCounter;
 	int bubbleCounter;
 	
@@ -59,19 +59,19 @@ public class CutScene1 : MonoBehaviour {
 		bubbleCounter = 0;
 		
 		
-		Array0.Add("Baby");
-		Array0.Add("Mike");
-		Array0.Add("Baby");
-		Array0.Add("Mike");
+		speakers.Add("Baby");
+		speakers.Add("Mike");
+		speakers.Add("Baby");
+		speakers.Add("Mike");
 
-		Array1.Add("Help! Help!");
-		Array1.Add("Heeeeeelp!");
-		Array1.Add("What happened\nlittle one?");
-		Array1.Add("A horrible man\ntook my milk away");
-		Array1.Add("and told me\nI will never ever\ngrow up\nand be strong.");
-		Array1.Add("Don't worry...");
-		Array1.Add("weird jungle baby...");
-		Array1.Add("I'm here for you!\nI'll get your milk!");
+		lines.Add("Help! Help!");
+		lines.Add("Heeeeeelp!");
+		lines.Add("What happened\nlittle one?");
+		lines.Add("A horrible man\ntook my milk away");
+		lines.Add("and told me\nI will never ever\ngrow up\nand be strong.");
+		lines.Add("Don't worry...");
+		lines.Add("weird jungle baby...");
+		lines.Add("I'm here for you!\nI'll get your milk!");
 		
 		BalonAc();
 		
@@ -94,8 +94,8 @@ public class CutScene1 : MonoBehaviour {
 	void BalonAc(){
 
 		// The bubble object is found by name, so the bubble_Baby and bubble_Mike names must match
-		// the entries in Array0.
-		GameObject.Find("bubble_" + Array0[bubbleCounter]).renderer.enabled = true;
+		// the entries in speakers.
+		GameObject.Find("bubble_" + speakers[bubbleCounter]).renderer.enabled = true;
 	}
 	
 	void LafGec(){
@@ -167,7 +167,7 @@ public class CutScene1 : MonoBehaviour {
 		GUI.Label(new Rect(Screen.width / 2 - Screen.width /20, Screen.height - 13 , 200, 20),"Press Space", skip);
 		
 		if (lafGoster){
-		GUI.Label(new Rect(Lx,Ly,bubbleWidth,bubbleHeight), Array1[lafCounter], style);
+		GUI.Label(new Rect(Lx,Ly,bubbleWidth,bubbleHeight), lines[lafCounter], style);
 		}
 		
 		if (paused){
@@ -221,7 +221,7 @@ public class CutScene1 : MonoBehaviour {
 					
 					// Advancing stops at the last line (index 7); one more press loads the next
 					// scene instead.
-					if (lafCounter < Array1.Count - 1){
+					if (lafCounter < lines.Count - 1){
 						LafGec();
 					}
 					else{

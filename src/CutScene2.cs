@@ -28,10 +28,10 @@ public class CutScene2 : MonoBehaviour {
 	float Mx = Screen.width-Screen.width/3;
 	float My = (Screen.height/2+Screen.height/4);
 	
-	List<string> Array0 = new List<string>();
+	List<string> speakers = new List<string>();
 	
 	//ARRAY'ler dolduruluyor
-	List<string> Array1 = new List<string>();
+	List<string> lines = new List<string>();
 	
 	public GUIStyle style;
 	
@@ -62,33 +62,33 @@ public class CutScene2 : MonoBehaviour {
 		lafCounter = 0;
 		bubbleCounter = 0;
 		
-		//ARRAY0, hangi baloncuktan lafin ciktigin soyluyor okunabilmesi için
-		Array0.Add("Mike"); //konusan, hangi baloncugun acilacagi
-		Array0.Add("Baby");
-		Array0.Add("Mike");
-		Array0.Add("Baby");
-		Array0.Add("Mike");
-		Array0.Add("Baby");
+		//speakers, hangi baloncuktan lafin ciktigin soyluyor okunabilmesi için
+		speakers.Add("Mike"); //konusan, hangi baloncugun acilacagi
+		speakers.Add("Baby");
+		speakers.Add("Mike");
+		speakers.Add("Baby");
+		speakers.Add("Mike");
+		speakers.Add("Baby");
 		
-		Array1.Add("Divider!\nIt's you!!");
-		Array1.Add("I should've\nguessed!");
-		Array1.Add("Bwahahah\naawhaaaa\nbhaaaaaa!");
-		Array1.Add("You cannot\nstop me!\nIt's too late!");
-		Array1.Add("What is it\nwith you\nand milk?");
-		Array1.Add("What is\nyour problem,\nman?");
-		Array1.Add("Can't we just talk?");
-		Array1.Add("Bwahahahaa!!\nHaha!\nHa!");
-		Array1.Add("Afraid of me,\nMike...");
-		Array1.Add("The MILKMAN?!");
-		Array1.Add("You can't\nstop me!\nThey will never\ngrow up!!");
-		Array1.Add("And I\nwill always\ndiiviiiidddeeeee!!");
-		Array1.Add("Schmuck...");
+		lines.Add("Divider!\nIt's you!!");
+		lines.Add("I should've\nguessed!");
+		lines.Add("Bwahahah\naawhaaaa\nbhaaaaaa!");
+		lines.Add("You cannot\nstop me!\nIt's too late!");
+		lines.Add("What is it\nwith you\nand milk?");
+		lines.Add("What is\nyour problem,\nman?");
+		lines.Add("Can't we just talk?");
+		lines.Add("Bwahahahaa!!\nHaha!\nHa!");
+		lines.Add("Afraid of me,\nMike...");
+		lines.Add("The MILKMAN?!");
+		lines.Add("You can't\nstop me!\nThey will never\ngrow up!!");
+		lines.Add("And I\nwill always\ndiiviiiidddeeeee!!");
+		lines.Add("Schmuck...");
 		
 		BalonAc();
 		
 		//EN BASLANGIC DEGERLERI
 		babyKonusuyor = false;
-		// Mike speaks first because Array0[0] is "Mike"; this position and flag must agree with
+		// Mike speaks first because speakers[0] is "Mike"; this position and flag must agree with
 		// that entry or the label sits under the wrong bubble.
 		Lx = Mx;
 		Ly = My;
@@ -101,9 +101,9 @@ public class CutScene2 : MonoBehaviour {
 	}
 	
 	void BalonAc(){ //Hangi baloncugun acilacagini soyler
-		// Builds the name "bubble_Mike" or "bubble_Baby" from Array0, so every entry must match a
+		// Builds the name "bubble_Mike" or "bubble_Baby" from speakers, so every entry must match a
 		// scene object name exactly.
-		GameObject.Find("bubble_"+Array0[bubbleCounter]).renderer.enabled = true;
+		GameObject.Find("bubble_"+speakers[bubbleCounter]).renderer.enabled = true;
 	}
 	
 	void LafGec(){ //Her sahneden cikisin ardindan
@@ -166,7 +166,7 @@ public class CutScene2 : MonoBehaviour {
 		// Runs every GUI pass, paused or not.
 		GUI.Label (new Rect (Screen.width/2 - Screen.width/20  , Screen.height-13, 200, 20), "Press Space", skip);
 		if (lafGoster){
-			GUI.Label(new Rect(Lx, Ly, bubbleWidth, bubbleHeight), Array1[lafCounter], style);
+			GUI.Label(new Rect(Lx, Ly, bubbleWidth, bubbleHeight), lines[lafCounter], style);
 		}
 		
 		if (paused){
@@ -210,8 +210,8 @@ public class CutScene2 : MonoBehaviour {
 		if (!paused){
 			if (Input.GetKeyDown(KeyCode.Space) || Input.GetMouseButtonDown(0)){
 				// lafCounter stops at Count-1 (12 here), so OnGUI never indexes past the end of
-				// Array1.
-				if (lafCounter < Array1.Count-1) LafGec();
+				// lines.
+				if (lafCounter < lines.Count-1) LafGec();
 				
 				//Harbi son laf.
 				else Application.LoadLevel("C1B2");

@@ -27,10 +27,10 @@ public class CutScene3 : MonoBehaviour {
 	float Mx = Screen.width - Screen.width/3;
 	float My = (Screen.height/2+Screen.height/4);
 	
-	List<string> Array0 = new List<string>();
+	List<string> speakers = new List<string>();
 	
 	//ARRAY'ler dolduruluyor
-	List<string> Array1 = new List<string>();
+	List<string> lines = new List<string>();
 	
 	public GUIStyle style;
 	
@@ -61,21 +61,21 @@ public class CutScene3 : MonoBehaviour {
 		lafCounter = 0;
 		bubbleCounter = 0;
 		
-		//ARRAY0, hangi baloncuktan lafin ciktigin soyluyor okunabilmesi için
-		Array0.Add("Baby"); //konusan, hangi baloncugun acilacagi
-		Array0.Add("Mike");
-		Array0.Add("Baby");
-		Array0.Add("Mike");
+		//speakers, hangi baloncuktan lafin ciktigin soyluyor okunabilmesi için
+		speakers.Add("Baby"); //konusan, hangi baloncugun acilacagi
+		speakers.Add("Mike");
+		speakers.Add("Baby");
+		speakers.Add("Mike");
 		
-		Array1.Add("Heeeelp!\nHeeeelp!");
-		Array1.Add("I'll help you...");
-		Array1.Add("...you...");
-		Array1.Add("*gulp*");
-		Array1.Add("...you poor...");
-		Array1.Add("...cemetary baby?!");
-		Array1.Add("What the...?!");
-		Array1.Add("Heeeeeeeeeeelp!");
-		Array1.Add("Okay! Okay!");
+		lines.Add("Heeeelp!\nHeeeelp!");
+		lines.Add("I'll help you...");
+		lines.Add("...you...");
+		lines.Add("*gulp*");
+		lines.Add("...you poor...");
+		lines.Add("...cemetary baby?!");
+		lines.Add("What the...?!");
+		lines.Add("Heeeeeeeeeeelp!");
+		lines.Add("Okay! Okay!");
 		
 		BalonAc();
 		
@@ -92,9 +92,9 @@ public class CutScene3 : MonoBehaviour {
 	}
 	
 	void BalonAc(){ //Hangi baloncugun acilacagini soyler
-		// Array0 entries must equal the suffix of an existing "bubble_" object name or Find
+		// speakers entries must equal the suffix of an existing "bubble_" object name or Find
 		// returns nothing.
-		GameObject.Find("bubble_"+Array0[bubbleCounter]).renderer.enabled = true;
+		GameObject.Find("bubble_"+speakers[bubbleCounter]).renderer.enabled = true;
 	}
 	
 	void LafGec(){ //Her sahneden cikisin ardindan
@@ -155,7 +155,7 @@ public class CutScene3 : MonoBehaviour {
 		// Drawn at the bottom edge on every GUI pass, paused or not.
 		GUI.Label (new Rect (Screen.width/2 - Screen.width/20  , Screen.height-13, 200, 20), "Press Space", skip);
 		if (lafGoster){
-			GUI.Label(new Rect(Lx, Ly, bubbleWidth, bubbleHeight), Array1[lafCounter], style);
+			GUI.Label(new Rect(Lx, Ly, bubbleWidth, bubbleHeight), lines[lafCounter], style);
 		}
 		
 		if (paused){
@@ -198,7 +198,7 @@ public class CutScene3 : MonoBehaviour {
 			if (Input.GetKeyDown(KeyCode.Space) || Input.GetMouseButtonDown(0)){
 				// The last valid index is Count-1 = 8, reached after eight advances; the next
 				// press loads C2B1.
-				if (lafCounter < Array1.Count-1) LafGec();
+				if (lafCounter < lines.Count-1) LafGec();
 				
 				//Harbi son laf.
 				else Application.LoadLevel("C2B1");

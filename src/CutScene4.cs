@@ -26,10 +26,10 @@ public class CutScene4 : MonoBehaviour {
 	float Mx = Screen.width/4 - Screen.height/11;
 	float My = (Screen.height/2+Screen.height/4);
 	
-	List<string> Array0 = new List<string>();
+	List<string> speakers = new List<string>();
 	
 	//ARRAY'ler dolduruluyor
-	List<string> Array1 = new List<string>();
+	List<string> lines = new List<string>();
 	
 	public GUIStyle style;
 	
@@ -60,17 +60,17 @@ public class CutScene4 : MonoBehaviour {
 		lafCounter = 0;
 		bubbleCounter = 0;
 		
-		//ARRAY0, hangi baloncuktan lafin ciktigin soyluyor okunabilmesi için
-		Array0.Add("Mike"); //konusan, hangi baloncugun acilacagi
-		Array0.Add("Baby");
-		Array0.Add("Mike");
-		Array0.Add("Baby");
+		//speakers, hangi baloncuktan lafin ciktigin soyluyor okunabilmesi için
+		speakers.Add("Mike"); //konusan, hangi baloncugun acilacagi
+		speakers.Add("Baby");
+		speakers.Add("Mike");
+		speakers.Add("Baby");
 		
-		Array1.Add("I'LL GET YOU\nDIVIDER!!\nI'LL GET YOU!!");
-		Array1.Add("Ooooo,\nyou are\nsoooooooo\nscary...");
-		Array1.Add("Hey!\nWatch it!");
-		Array1.Add("You are just\na baby in a cave!");
-		Array1.Add("Shut up\nand bring me\nmy milk.");		
+		lines.Add("I'LL GET YOU\nDIVIDER!!\nI'LL GET YOU!!");
+		lines.Add("Ooooo,\nyou are\nsoooooooo\nscary...");
+		lines.Add("Hey!\nWatch it!");
+		lines.Add("You are just\na baby in a cave!");
+		lines.Add("Shut up\nand bring me\nmy milk.");		
 		
 		BalonAc();
 		
@@ -87,8 +87,8 @@ public class CutScene4 : MonoBehaviour {
 	}
 	
 	void BalonAc(){ //Hangi baloncugun acilacagini soyler
-		// Uses Array0[bubbleCounter]; three switches reach index 3, so Array0 needs four names.
-		GameObject.Find("bubble_"+Array0[bubbleCounter]).renderer.enabled = true;
+		// Uses speakers[bubbleCounter]; three switches reach index 3, so speakers needs four names.
+		GameObject.Find("bubble_"+speakers[bubbleCounter]).renderer.enabled = true;
 	}
 	
 	void LafGec(){ //Her sahneden cikisin ardindan
@@ -148,7 +148,7 @@ public class CutScene4 : MonoBehaviour {
 	void OnGUI(){
 		GUI.Label (new Rect (Screen.width/2 - Screen.width/20  , Screen.height-13, 200, 20), "Press Space", skip);
 		if (lafGoster){
-			GUI.Label(new Rect(Lx, Ly, bubbleWidth, bubbleHeight), Array1[lafCounter], style);
+			GUI.Label(new Rect(Lx, Ly, bubbleWidth, bubbleHeight), lines[lafCounter], style);
 		}
 		
 		if (paused){
@@ -189,7 +189,7 @@ public class CutScene4 : MonoBehaviour {
 		if (!paused){
 			if (Input.GetKeyDown(KeyCode.Space) || Input.GetMouseButtonDown(0)){
 				// With five lines the index stops at 4, then the next press loads C3B1.
-				if (lafCounter < Array1.Count-1) LafGec();
+				if (lafCounter < lines.Count-1) LafGec();
 				
 				//Harbi son laf.
 				else Application.LoadLevel("C3B1");

@@ -31,10 +31,10 @@ public class CutScene5 : MonoBehaviour {
 	float Dx = Screen.width/2 + Screen.width/6;
 	float Dy = (Screen.height/3 - Screen.height/9);
 	
-	List<string> Array0 = new List<string>();
+	List<string> speakers = new List<string>();
 	
 	//ARRAY'ler dolduruluyor
-	List<string> Array1 = new List<string>();
+	List<string> lines = new List<string>();
 	
 	public GUIStyle style;
 	
@@ -68,26 +68,26 @@ public class CutScene5 : MonoBehaviour {
 		lafCounter = 0;
 		bubbleCounter = 0;
 		
-		//ARRAY0, hangi baloncuktan lafin ciktigin soyluyor okunabilmesi için
-		Array0.Add("Divider"); //konusan, hangi baloncugun acilacagi
-		Array0.Add("Mike");
-		Array0.Add("Divider");
-		Array0.Add("Mike");
-		Array0.Add("Divider");
-		Array0.Add("Mike");
-		Array0.Add("Baby");
+		//speakers, hangi baloncuktan lafin ciktigin soyluyor okunabilmesi için
+		speakers.Add("Divider"); //konusan, hangi baloncugun acilacagi
+		speakers.Add("Mike");
+		speakers.Add("Divider");
+		speakers.Add("Mike");
+		speakers.Add("Divider");
+		speakers.Add("Mike");
+		speakers.Add("Baby");
 		
-		Array1.Add("You'll see!\nI'll find a way!");
-		Array1.Add("I'll beat you\none day, Mike\nTHE MILKMAN!");
-		Array1.Add("My...");
-		Array1.Add("You'll be sorry,\nMike,\nTHE CREAMBOY!");
-		Array1.Add("You'll be sorry\nto know me\nat all!!");
-		Array1.Add("My name...");
-		Array1.Add("This is not\nthe end, Mike\nTHE COWGIRL!");
-		Array1.Add("You'll\nsee me again!!");
-		Array1.Add("My name is\nMILKY MIKE!!");
-		Array1.Add("AND YOU'D\nBETTER\nREMEMBER\nTHAT!!");
-		Array1.Add("Can we\ngo home now?");
+		lines.Add("You'll see!\nI'll find a way!");
+		lines.Add("I'll beat you\none day, Mike\nTHE MILKMAN!");
+		lines.Add("My...");
+		lines.Add("You'll be sorry,\nMike,\nTHE CREAMBOY!");
+		lines.Add("You'll be sorry\nto know me\nat all!!");
+		lines.Add("My name...");
+		lines.Add("This is not\nthe end, Mike\nTHE COWGIRL!");
+		lines.Add("You'll\nsee me again!!");
+		lines.Add("My name is\nMILKY MIKE!!");
+		lines.Add("AND YOU'D\nBETTER\nREMEMBER\nTHAT!!");
+		lines.Add("Can we\ngo home now?");
 		
 		BalonAc();
 		
@@ -108,9 +108,9 @@ public class CutScene5 : MonoBehaviour {
 	}
 	
 	void BalonAc(){ //Hangi baloncugun acilacagini soyler
-		// Array0 names must match the bubble_Mike, bubble_Baby and bubble_Divider objects looked
+		// speakers names must match the bubble_Mike, bubble_Baby and bubble_Divider objects looked
 		// up in Start.
-		GameObject.Find("bubble_"+Array0[bubbleCounter]).renderer.enabled = true;
+		GameObject.Find("bubble_"+speakers[bubbleCounter]).renderer.enabled = true;
 	}
 	
 	void LafGec(){ //Her sahneden cikisin ardindan
@@ -180,7 +180,7 @@ public class CutScene5 : MonoBehaviour {
 	void OnGUI(){
 		GUI.Label (new Rect (Screen.width/2 - Screen.width/20  , Screen.height-13, 200, 20), "Press Space", skip);
 		if (lafGoster){
-			GUI.Label(new Rect(Lx, Ly, bubbleWidth, bubbleHeight), Array1[lafCounter], style);
+			GUI.Label(new Rect(Lx, Ly, bubbleWidth, bubbleHeight), lines[lafCounter], style);
 		}
 		
 		if (paused){
@@ -221,7 +221,7 @@ public class CutScene5 : MonoBehaviour {
 		if (!paused){
 			if (Input.GetKeyDown(KeyCode.Space) || Input.GetMouseButtonDown(0)){
 				// Stops at index 10; the next press leaves for the main menu.
-				if (lafCounter < Array1.Count-1) LafGec();
+				if (lafCounter < lines.Count-1) LafGec();
 				
 				//Harbi son laf.
 				else{
