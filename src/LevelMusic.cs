@@ -10,7 +10,7 @@ public class LevelMusic : MonoBehaviour
 	public AudioClip[] wolfList;
 	public AudioClip[] batList;
 	
-	private AudioClip[] nameList;
+	private AudioClip[] animalList;
 	
 	private static LevelMusic instance = null;
 	public static LevelMusic Instance
@@ -66,19 +66,19 @@ public class LevelMusic : MonoBehaviour
 		
 		else if (chapterNo == 0){
 			ingame = true;
-			nameList = birdList;
+			animalList = birdList;
 			musicNo = chapterNo;
 		}
 		
 		else if (chapterNo == 1){
 			ingame = true;
-			nameList = wolfList;
+			animalList = wolfList;
 			musicNo =chapterNo;
 		}
 		
 		else if (chapterNo == 2){
 			ingame = true;
-			nameList = batList;
+			animalList = batList;
 			musicNo = chapterNo;
 		}
 		
@@ -104,8 +104,8 @@ public class LevelMusic : MonoBehaviour
 			if (TimeBgFx >= RandomTime){
 				// The max is exclusive, so K is always a valid index, but the chosen list needs at
 				// least one clip.
-				int K = Random.Range(0,nameList.Length);
-				AudioSource.PlayClipAtPoint(nameList[K],transform.position);
+				int K = Random.Range(0,animalList.Length);
+				AudioSource.PlayClipAtPoint(animalList[K],transform.position);
 				TimeBgFx = 0;
 				RandomTime = Random.Range(3,10);
 			}

@@ -9,7 +9,7 @@ public class YarasaUcusu : MonoBehaviour
 {
     public float hiz = 100F; //buraya farklı float değerler verince değişiyor, hız ayarlamak için sadece
     private float z = 4; //kodla değiştiremeyiz olduğu pozisyonu
-    private Vector3 yarasaHizi;
+    private Vector3 yeniPozisyon;
     private Vector3 hedefPozisyon;
     private float hedefX;
     private float hedefY;
@@ -100,13 +100,13 @@ public class YarasaUcusu : MonoBehaviour
                 hizY = (hedefY - transform.position.y) / hiz;//yarasa mı yukarı aşağımı gidicek?
                 y2 = y1 + hizY;
 
-                yarasaHizi = new Vector3(x2, y2, z);//Gideceği Hız Vektörü
-                transform.position = yarasaHizi;//yarasa gidiyor.
+                yeniPozisyon = new Vector3(x2, y2, z);//Gideceği pozisyon
+                transform.position = yeniPozisyon;//yarasa gidiyor.
             }           
-            // Uses the position written last frame; before the first move yarasaHizi is zero, so a
+            // Uses the position written last frame; before the first move yeniPozisyon is zero, so a
             // target near the origin would count as reached at once.
-            if (Mathf.Abs(hedefPozisyon.x - yarasaHizi.x) < 1 &&
-                Mathf.Abs(hedefPozisyon.y - yarasaHizi.y) < 1)
+            if (Mathf.Abs(hedefPozisyon.x - yeniPozisyon.x) < 1 &&
+                Mathf.Abs(hedefPozisyon.y - yeniPozisyon.y) < 1)
             {
                 bekleme = true;
                 // hedefSayaci passes hedefSayisi only once the final target has been counted, so
